@@ -12,7 +12,7 @@ public class Host
     static readonly string[] ButtonNames = { "hpModeButton", "timeModeButton", "hpLeapButton", "timeLeapButton", "restartButton", "restartLeapButton" };
     const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
     Game game;
-    MonoBehaviour[] scripts; // the game, then the three targets
+    MonoBehaviour[] scripts;
     TMP_Text[] texts;
     GameObject[] buttons;
 

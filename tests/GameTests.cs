@@ -17,11 +17,8 @@ public class GameTests
     public void HpModeStartsAtFive() => Assert.Equal("HP:  5 | Score:  0 |  | ", Do("hp", "time"));
 
     [Fact]
-    public void TimeModeCountsDownToGameOver()
-    {
-        Assert.StartsWith("Time:  29.9 |", Do("time"));
-        Assert.Equal("Time:  0 | Score:  0 | Game Over Score: 0" + Over, Do("wait 30"));
-    }
+    public void TimeModeCountsDownToGameOver() =>
+        Assert.Equal("Time:  0 | Score:  0 | Game Over Score: 0" + Over, Do("time", "wait 30"));
 
     [Fact]
     public void TargetScoresASecondLater()
@@ -37,8 +34,10 @@ public class GameTests
     [InlineData("hit 3", "Time:  33.799995")]
     public void TargetAddsTime(string hit, string time) => Assert.StartsWith(time + " |", Do("time", hit, "wait 1"));
 
-    [Fact]
-    public void LostBallCostsHp() => Assert.StartsWith("HP:  3 |", Do("hp", "drop", "out"));
+    [Theory]
+    [InlineData("hp", "HP:  3")]
+    [InlineData("time", "Time:  29.699999")]
+    public void LostBallCostsHp(string mode, string left) => Assert.StartsWith(left, Do(mode, "drop", "out"));
 
     [Fact]
     public void GameOverWaitsForAFallingTarget()

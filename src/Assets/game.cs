@@ -44,7 +44,7 @@ public class Game : MonoBehaviour
         {
             if(m == 2) time += 5;
             else if(m == 1) time += 3;
-            else time += .5f;
+            else if(m >= 0) time += .5f;
         }
         UpdateHp();
     }
