@@ -17,11 +17,11 @@ namespace UnityEngine
     public struct Quaternion
     {
         System.Numerics.Quaternion rotation;
-        // Degrees, turning around z, then x, then y, as Unity does: roll, pitch, then yaw.
         public static Quaternion Euler(float x, float y, float z) => new Quaternion
         {
             rotation = System.Numerics.Quaternion.CreateFromYawPitchRoll(y * MathF.PI / 180, x * MathF.PI / 180, z * MathF.PI / 180)
         };
+        public static Quaternion identity => Euler(0, 0, 0);
         public static float Angle(Quaternion a, Quaternion b) =>
             MathF.Acos(Math.Min(Math.Abs(System.Numerics.Quaternion.Dot(a.rotation, b.rotation)), 1)) * 360 / MathF.PI;
     }
@@ -29,7 +29,7 @@ namespace UnityEngine
     public class Transform
     {
         public Vector3 position;
-        public Quaternion rotation = Quaternion.Euler(0, 0, 0);
+        public Quaternion rotation = Quaternion.identity;
     }
 
     public class GameObject

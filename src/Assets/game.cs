@@ -24,7 +24,7 @@ public class Game : MonoBehaviour
     {
         rb.velocity = Vector3.zero;
         rb.angularVelocity = Vector3.zero;
-        rb.transform.rotation = Quaternion.Euler(0.0f,0.0f,0.0f);
+        rb.transform.rotation = Quaternion.identity;
         rb.transform.position = pos;
     }
     public void ModifyScore(int m)

@@ -17,7 +17,7 @@ public class Target : MonoBehaviour
     void Update()
     {
         if(fall) Bonus();
-        if(Quaternion.Angle(Quaternion.Euler(0,0,0), rb.transform.rotation) >= 90)
+        if(Quaternion.Angle(Quaternion.identity, rb.transform.rotation) >= 90)
         {
             fall = true;
             ball.hit = true;
